@@ -38,9 +38,6 @@ namespace CourseWare.OfficeProcess
                 _pp.SaveAs(targetFile, PowerPoint.PpSaveAsFileType.ppSaveAsHTMLv3, MsoTriState.msoFalse);
                 _pp.Close();
                 _pp = null;
-                // Clearing the field here means the Quit in finally skips Application.Quit and
-                // ReleaseComObject after a successful conversion; only a failed one reaches them.
-                ppt_Application = null;
                 return true;
             }catch(Exception err){
                 // Failures are shown to the user and reported as false, never rethrown.
@@ -66,7 +63,6 @@ namespace CourseWare.OfficeProcess
                 _pp.SaveAs(targetFile, PowerPoint.PpSaveAsFileType.ppSaveAsHTML, MsoTriState.msoFalse);
                 _pp.Close();
                 _pp = null;
-                ppt_Application = null;
                 return true;
             }
             catch (Exception err)
@@ -96,7 +92,8 @@ namespace CourseWare.OfficeProcess
             if (ppt_Application != null)
             {
                 ppt_Application.Quit();
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(ppt_Application);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(ppt_Application))
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(ppt_Application);
                 ppt_Application = null;
             }
             GC.Collect();

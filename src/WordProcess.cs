@@ -61,12 +61,14 @@ namespace CourseWare.OfficeProcess
 
             if (oDoc != null)
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(oDoc);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(oDoc))
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(oDoc);
                 oDoc = null;
             }
             if (oWordApplic != null)
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(oWordApplic);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(oWordApplic))
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(oWordApplic);
                 oWordApplic = null;
             }
             GC.Collect();   
@@ -419,9 +421,7 @@ namespace CourseWare.OfficeProcess
                             // Each piece goes into a fresh empty paragraph appended after the
                             // current one, so pieces keep their input order.
                             InsertParagraphAfterByParagraph(paraThread, 1);
-                            // The selection is the first paragraph at this point, so
-                            // Paragraphs.Last returns the same one; the text is placed before its
-                            // range.
+                            GoToTheEnd();
                             paraThread = GoToEndParagraph();
                             InsertTextBeforeByParagraph(paraThread, strTextArray[i]);
                             paraThread = GoToEndParagraph();
@@ -580,7 +580,7 @@ namespace CourseWare.OfficeProcess
                     break;
                 //设置下划线类型为
                 case "Underlined":
-                    oWordApplic.Selection.Font.Subscript = 0;
+                    oWordApplic.Selection.Font.Underline = WdUnderline.wdUnderlineSingle;
                     break;
                 default:
                     break;
@@ -593,7 +593,7 @@ namespace CourseWare.OfficeProcess
         {
             oWordApplic.Selection.Font.Bold = 0;
             oWordApplic.Selection.Font.Italic = 0;
-            oWordApplic.Selection.Font.Subscript = 0;
+            oWordApplic.Selection.Font.Underline = WdUnderline.wdUnderlineNone;
         }
 
         /// <summary>
@@ -712,8 +712,7 @@ namespace CourseWare.OfficeProcess
         /// <param name ="insertnum">插入行数</param>
         public void GoToNextParagraph(ref Word.Paragraph para, ref object count)
         {
-            // The paragraph returned by Next is discarded, so the para argument is left unchanged.
-            para.Next(ref count);
+            para = para.Next(ref count);
         }
         /// <summary>
         /// 功能：转到在当前段落最后一段
@@ -722,7 +721,7 @@ namespace CourseWare.OfficeProcess
         /// <param name ="insertnum">插入行数</param>
         public void GoToPreviousParagraph(ref Word.Paragraph para, ref object count)
         {
-            para.Previous(ref count);
+            para = para.Previous(ref count);
         }
 
         /// <summary>
@@ -934,7 +933,7 @@ namespace CourseWare.OfficeProcess
                 this.ExecuteFind(find);
             }
             // Reports the match count in a message box, not as a return value.
-            MessageBox.Show(string.Format("lorem found {0} times.", nCount), "FindInLoopAndFormat");
+            MessageBox.Show(string.Format("{0} found {1} times.", strFindText, nCount), "FindInLoopAndFormat");
         }
 
         #endregion
