@@ -703,10 +703,12 @@ namespace Microsoft.Office.Interop.Word
             bool wrap = !(Wrap is Missing) && Convert.ToInt32(Wrap) == (int)WdFindWrap.wdFindContinue;
             int replace = Replace is Missing ? 0 : Convert.ToInt32(Replace);
             string all = range.Document.Text;
+            if (string.IsNullOrEmpty(text))
+                return Found = false;
             int from = forward && range.Start == lastStart && range.End == lastEnd ? range.End : range.Start;
-            int at = string.IsNullOrEmpty(text) ? -1 : forward ? all.IndexOf(text, from, StringComparison.Ordinal)
+            int at = forward ? all.IndexOf(text, from, StringComparison.Ordinal)
                 : from == 0 ? -1 : all.LastIndexOf(text, from - 1, StringComparison.Ordinal);
-            if (at < 0 && wrap && !string.IsNullOrEmpty(text))
+            if (at < 0 && wrap)
                 at = forward ? all.IndexOf(text, StringComparison.Ordinal) : all.LastIndexOf(text, StringComparison.Ordinal);
             Found = at >= 0;
             if (!Found)
