@@ -431,9 +431,10 @@ namespace CourseWare.OfficeProcess
                             SetFontName(fontname);
                             nLine++;
                             // After every ninth piece a run of six separator strings is typed at
-                            // the selection, and the count starts over.
+                            // the end of that piece, and the count starts over.
                             if (nLine == 9)
                             {
+                                GoToTheEnd();
                                 InsertText("━━━━", 6);
                                 nLine = 0;
                             }

@@ -89,7 +89,7 @@ namespace CourseWare.OfficeProcess.Tests
             string[] pieces = Enumerable.Range(1, 10).Select(i => "piece " + i).ToArray();
             var word = new WordProcess();
             Assert.True(word.InsertTextBySelection(string.Join("$", pieces), folder + "/out.doc", 12, 14, 1, 1, "Arial"));
-            pieces[8] = string.Concat(Enumerable.Repeat("━━━━", 6)) + pieces[8];
+            pieces[8] += string.Concat(Enumerable.Repeat("━━━━", 6));
             Assert.Equal(new[] { "今天是：" + DateTime.Now.ToString("yyyy-MM-dd") }.Concat(pieces), File.ReadAllLines(folder + "/out.doc"));
             Word.Selection selection = word.Application.Selection;
             word.GoToEndParagraph().Range.Select();
