@@ -87,8 +87,6 @@ namespace CourseWare.OfficeProcess
         /// </summary>
         private void GCForQuit()
         {
-            Object missing = System.Reflection.Missing.Value;
-
             if (ppt_Application != null)
             {
                 ppt_Application.Quit();

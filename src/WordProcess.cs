@@ -181,7 +181,7 @@ namespace CourseWare.OfficeProcess
             {
                 try
                 {
-                    object File = (object)strFileName;
+                    object File = strFileName;
                     object ReadOnly = false;
                     Object IsReadOnly = false;
 
@@ -217,9 +217,7 @@ namespace CourseWare.OfficeProcess
         /// <returns></returns>
         public bool SaveAs()
         {
-            Object missing = System.Reflection.Missing.Value;
-            Object FileName = SaveFileName("doc", "doc文件 (*.doc)|*.doc");
-            return SaveAs(System.Convert.ToString(FileName));
+            return SaveAs(SaveFileName("doc", "doc文件 (*.doc)|*.doc"));
         }
 
         /// <summary>
@@ -236,7 +234,7 @@ namespace CourseWare.OfficeProcess
                 try
                 {
                     object missing = System.Reflection.Missing.Value;
-                    object File = (object)strFileName;
+                    object File = strFileName;
                     // Only the file name is given, so Word picks the format from its defaults and
                     // the extension.
                     oDoc.SaveAs(
@@ -283,14 +281,11 @@ namespace CourseWare.OfficeProcess
                 {
                     try
                     {
-                        Type wordType = oWordApplic.GetType();
-                        Type documentsType = oWordApplic.Documents.GetType();
-                        Type documentType = oDoc.GetType(); 
-                        Object documentsNew = strSaveFileName;
+                        Type documentType = oDoc.GetType();
 
                         // SaveAs is called late-bound with only the name and the HTML format,
                         // leaving every other option at Word's default.
-                        documentType.InvokeMember("SaveAs", BindingFlags.InvokeMethod, null, oDoc, new object[2] { documentsNew, Microsoft.Office.Interop.Word.WdSaveFormat.wdFormatHTML });
+                        documentType.InvokeMember("SaveAs", BindingFlags.InvokeMethod, null, oDoc, new object[2] { strSaveFileName, WdSaveFormat.wdFormatHTML });
 
                         InvokeResult = true;
                     }
@@ -855,8 +850,8 @@ namespace CourseWare.OfficeProcess
             object missing = System.Type.Missing;
             object FindText;
             // An empty search string means "use the text already set on find".
-            if (strFindText == "" || strFindText == System.String.Empty)
-                FindText = (object)find.Text;
+            if (strFindText == "")
+                FindText = find.Text;
             else
                 FindText = strFindText;
             //重置 Find 对象格式
