@@ -19,7 +19,7 @@ namespace CourseWare.OfficeProcess
         /// Default output folder for the overloads that build their own file names from the current
         /// time.
         /// </summary>
-        const string strFileName = @"F:\";
+        const string DefaultFolder = @"F:\";
         const string PostfixForWord = ".doc";
         const string PostfixForHtml = ".Html";
         #region 新方法
@@ -183,16 +183,16 @@ namespace CourseWare.OfficeProcess
                 {
                     object File = strFileName;
                     object ReadOnly = false;
-                    Object IsReadOnly = false;
+                    Object OpenAndRepair = false;
 
                     Object missing = System.Reflection.Missing.Value;
                     // Positional arguments of Documents.Open: the first is the file, the third is
-                    // ReadOnly, the thirteenth is Visible; all others keep Word's defaults.
+                    // ReadOnly, the thirteenth is OpenAndRepair; all others keep Word's defaults.
                     oDoc = oWordApplic.Documents.Open(
                          ref File, ref missing, ref ReadOnly, ref missing,
                          ref missing, ref missing, ref missing, ref missing,
                          ref missing, ref missing, ref missing, ref missing,
-                         ref IsReadOnly,
+                         ref OpenAndRepair,
                          ref missing, ref missing, ref missing
                          );
 
@@ -260,7 +260,7 @@ namespace CourseWare.OfficeProcess
         {
             // Example: a call at 14:05:09 on 2024-03-01 writes F:\2024-03-01-14-05-09.Html; two
             // calls in the same second share one name.
-            string InFileName = strFileName + DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss") + PostfixForHtml;
+            string InFileName = DefaultFolder + DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss") + PostfixForHtml;
             return WordToHtml(strFileNameForWord, InFileName);
         }
 
@@ -334,7 +334,7 @@ namespace CourseWare.OfficeProcess
         public bool InsertTextBySelection(string strText)
         {
             // Example: output lands at F:\20240301140509.doc, named to the second.
-            string InFileName = strFileName + System.DateTime.Now.ToString("yyyyMMddHHmmss") + PostfixForWord;
+            string InFileName = DefaultFolder + System.DateTime.Now.ToString("yyyyMMddHHmmss") + PostfixForWord;
             return InsertTextBySelection(strText, InFileName);
         }
 
@@ -468,9 +468,8 @@ namespace CourseWare.OfficeProcess
         /// </summary>
         public void InsertPagebreak()
         {
-            // The break type is passed as a boxed int because InsertBreak takes a ref object.
-            object missing = (int)WdBreakType.wdPageBreak;
-            oWordApplic.Selection.InsertBreak(ref missing);
+            object breakType = WdBreakType.wdPageBreak;
+            oWordApplic.Selection.InsertBreak(ref breakType);
         }
         /// <summary>
         /// 功能：指定段首前插入文本
